@@ -6,11 +6,11 @@ using DevExpress.XtraLayout.Localization;
 namespace GarroRel {
     public class DXLocalActive {
         /// <summary>
-        /// Each line replaces a process-wide localizer. The accessibility one is the library's base
-        /// class, not a Chinese subclass.
+        /// Each line replaces a process-wide localizer with this library's subclass.
         /// </summary>
         public static void Initialize() {
-            DevExpress.Accessibility.AccLocalizer.Active = new DevExpress.Accessibility.AccLocalizer();
+            DevExpress.Accessibility.AccLocalizer.Active = new EvDXLocalizationSource.zh_UtilsLocalization();
+            DevExpress.XtraRichEdit.Localization.RichEditExtensionsLocalizer.Active = new XtraRichEditExtensionLocalization();
             Localizer.Active = new XtraEditorsLocalization();
             GridLocalizer.Active = new XtraGridLocalization();
             LayoutLocalizer.Active = new XtraLayoutLocalization();
