@@ -1,8 +1,6 @@
 // Does the part of SQL Server Management Studio that loads an add-in, and no more: it is a
 // stand-in for the host, which can't be had here.
 using System;
-using System.Linq;
-using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using EnvDTE;
@@ -16,20 +14,13 @@ namespace MarsOne.Examples
         /// <summary>
         /// A host object of an automation interface that answers the properties given to it.
         /// </summary>
-        private class HostObject : RealProxy, IRemotingTypeInfo
+        private class HostObject : RealProxy
         {
             private readonly Func<string, object> property;
 
             public HostObject(Type type, Func<string, object> property) : base(type)
             {
                 this.property = property;
-            }
-
-            public string TypeName { get; set; }
-
-            public bool CanCastTo(Type fromType, object o)
-            {
-                return fromType.IsAssignableFrom(GetProxiedType()) || GetProxiedType().GetInterfaces().Contains(fromType);
             }
 
             public override IMessage Invoke(IMessage msg)

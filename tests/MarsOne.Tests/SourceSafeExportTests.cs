@@ -35,6 +35,24 @@ namespace MarsOne.Tests
             Assert.Contains("修改表", comments);
             Assert.Contains("删除视图", comments);
             Assert.Equal(3, export.GetLastExportVersion());
+
+            Export.RootPath = History.NewFolder();
+            ExportToVSS later = new ExportToVSS(History.Read(History.Later), ini, "$/Proj", "user", "secret");
+            Assert.True(later.CanConnected());
+            Assert.True(later.Commit(later.GetLastExportVersion()), later.ErrorInfo);
+            vss.Open(ini, "user", "secret");
+            vss.get_VSSItem("$/Proj/SalesDB/StoredProcedures/GetCustomer.sql", false).Get(ref local, 0);
+            Assert.Equal("CREATE PROCEDURE GetCustomer AS SELECT 1", File.ReadAllText(local));
+            vss.Close();
+            Assert.Equal(4, later.GetLastExportVersion());
+        }
+
+        [Fact]
+        public void MissingDatabaseCannotBeConnected()
+        {
+            ExportToVSS export = new ExportToVSS(History.Read(History.First), Path.Combine(History.NewFolder(), "srcsafe.ini"), "$/Proj", "user", "secret");
+            Assert.Equal(-1, export.GetLastExportVersion());
+            Assert.False(export.CanConnected());
         }
     }
 }

@@ -43,13 +43,16 @@ namespace MarsOne.Tests
         }
 
         [Fact]
-        public void MissingRepositoryCannotBeConnectedAndHasNoVersion()
+        public void MissingRepositoryCannotBeConnectedAndFailsTheExport()
         {
             string url = new Uri(History.NewFolder()).AbsoluteUri + "/missing/";
+            Export.RootPath = History.NewFolder();
             ExportToSVN export = new ExportToSVN(History.Read(History.First), url, "user", "secret");
 
             Assert.False(export.CanConnected());
             Assert.Equal(-1, export.GetLastExportVersion());
+            Assert.False(export.Commit(0));
+            Assert.Contains("missing", export.ErrorInfo);
         }
 
         /// <summary>

@@ -28,6 +28,29 @@ namespace MarsOne.Tests
             Assert.Empty(Directory.GetFiles(Path.Combine(db, "Views")));
             Assert.Equal("3", File.ReadAllText(Path.Combine(db, "LastExportVersion")));
             Assert.Equal(3, export.GetLastExportVersion());
+
+            // A later export works in a new folder and a new workspace, after the last changeset.
+            Export.RootPath = History.NewFolder();
+            ExportToTFS later = new ExportToTFS(History.Read(History.Later), new Uri(server).AbsoluteUri, "$/Proj", "user", "secret");
+            Assert.True(later.CanConnected());
+            Assert.True(later.Commit(later.GetLastExportVersion()), later.ErrorInfo);
+            Assert.Equal("新建存储过程", File.ReadAllText(Path.Combine(server, "$changesets", "4.txt")));
+            Assert.Equal("CREATE PROCEDURE GetCustomer AS SELECT 1", File.ReadAllText(Path.Combine(db, "StoredProcedures", "GetCustomer.sql")));
+            Assert.Equal(4, later.GetLastExportVersion());
+        }
+
+        [Fact]
+        public void MissingServerOrUnreadableMarkerGivesNoVersion()
+        {
+            string server = History.NewFolder();
+            ExportToTFS missing = new ExportToTFS(History.Read(History.First), new Uri(server).AbsoluteUri + "/missing", "$/Proj", "user", "secret");
+            Assert.False(missing.CanConnected());
+
+            Directory.CreateDirectory(Path.Combine(server, "Proj", History.DBName));
+            File.WriteAllText(Path.Combine(server, "Proj", History.DBName, "LastExportVersion"), "three");
+            ExportToTFS export = new ExportToTFS(History.Read(History.First), new Uri(server).AbsoluteUri, "$/Proj", "user", "secret");
+            Assert.True(export.CanConnected());
+            Assert.Equal(-1, export.GetLastExportVersion());
         }
     }
 }
