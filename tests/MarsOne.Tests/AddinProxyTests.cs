@@ -22,11 +22,11 @@ namespace MarsOne.Tests
         [Fact]
         public void WrongAddInObjectLeavesTheProxyInertAndIsLogged()
         {
-            long logged = File.Exists(LocalLogger.LogFile) ? new FileInfo(LocalLogger.LogFile).Length : 0;
+            int logged = File.Exists(LocalLogger.LogFile) ? File.ReadAllText(LocalLogger.LogFile).Length : 0;
 
             Assert.Equal(Untouched, SsmsHost.Run(SsmsHost.CreateDte("2007.0100"), "not an add-in", "EvraRex.MarsOne.Addin2008.Connect.Export"));
 
-            string log = File.ReadAllText(LocalLogger.LogFile).Substring((int)logged);
+            string log = File.ReadAllText(LocalLogger.LogFile).Substring(logged);
             Assert.Contains("Proxy For SSMS 2008 AND SSMS 2008 R2 Fail.", log);
             Assert.Contains("InvalidCastException", log);
         }
