@@ -25,18 +25,10 @@ namespace DevExpress.XtraEditors.Controls {
 
     public class EditorButton {
         public EditorButton(ButtonPredefines kind) {
-            Kind = kind;
         }
-
-        public ButtonPredefines Kind { get; private set; }
     }
 
     public class AddingMRUItemEventArgs : CancelEventArgs {
-        public AddingMRUItemEventArgs(object item) {
-            Item = item;
-        }
-
-        public object Item { get; private set; }
     }
 
     public delegate void AddingMRUItemEventHandler(object sender, AddingMRUItemEventArgs e);
@@ -91,8 +83,8 @@ namespace DevExpress.XtraEditors.Repository {
 
         public event AddingMRUItemEventHandler AddingMRUItem;
 
-        internal bool RaiseAddingMRUItem(object item) {
-            AddingMRUItemEventArgs e = new AddingMRUItemEventArgs(item);
+        internal bool RaiseAddingMRUItem() {
+            AddingMRUItemEventArgs e = new AddingMRUItemEventArgs();
             AddingMRUItem?.Invoke(this, e);
             return !e.Cancel;
         }
@@ -181,7 +173,7 @@ namespace DevExpress.XtraEditors {
 
         protected override void OnValidated(EventArgs e) {
             base.OnValidated(e);
-            if (Text.Length > 0 && !Items.Contains(Text) && Properties.RaiseAddingMRUItem(Text)) {
+            if (Text.Length > 0 && !Items.Contains(Text) && Properties.RaiseAddingMRUItem()) {
                 Items.Insert(0, Text);
             }
         }

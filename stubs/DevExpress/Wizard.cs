@@ -106,7 +106,7 @@ namespace DevExpress.XtraWizard {
 
         public string PreviousText { get { return btnBack.Text; } set { btnBack.Text = value; } }
 
-        public Image Image { get { return side.Image; } set { side.Image = value; } }
+        public Image Image { get { return side.BackgroundImage; } set { side.BackgroundImage = value; } }
 
         public ImageLayout ImageLayout { get { return side.BackgroundImageLayout; } set { side.BackgroundImageLayout = value; } }
 
