@@ -35,8 +35,15 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
         public void Map(string serverItem, string localItem)
         {
             serverItem = VersionControlServer.Normalize(serverItem);
-            folders.RemoveAll(f => string.Equals(f.ServerItem, serverItem, StringComparison.OrdinalIgnoreCase));
-            folders.Add(new WorkingFolder(serverItem, localItem));
+            int index = folders.FindIndex(f => string.Equals(f.ServerItem, serverItem, StringComparison.OrdinalIgnoreCase));
+            if (index < 0)
+            {
+                folders.Add(new WorkingFolder(serverItem, localItem));
+            }
+            else
+            {
+                folders[index] = new WorkingFolder(serverItem, localItem);
+            }
         }
 
         public void DeleteMapping(WorkingFolder workingFolder)
