@@ -112,7 +112,13 @@ namespace DevExpress.XtraEditors {
         }
     }
 
+    /// <summary>
+    /// Sizes itself to its text, as DevExpress's does by default.
+    /// </summary>
     public class LabelControl : Label {
+        public LabelControl() {
+            AutoSize = true;
+        }
     }
 
     public class SimpleButton : Button {

@@ -155,5 +155,13 @@ namespace DevExpress.XtraWizard {
         public void EndInit() {
             SelectedPage = Pages[0];
         }
+
+        /// <summary>
+        /// Lays out the title, image, page and buttons at the size the form gave while its layout was suspended.
+        /// </summary>
+        protected override void OnCreateControl() {
+            base.OnCreateControl();
+            PerformLayout();
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraWizard;
@@ -22,11 +23,11 @@ namespace MarsOne.Tests
                 form.Show();
                 WizardControl wizard = (WizardControl)Find(form, "wizardControl1");
                 Button next = (Button)Find(wizard, "btnNext");
-                next.PerformClick();
+                Press(form, next);
                 Find(form, "cbServerPath").Text = url;
                 Find(form, "tbUserName").Text = "user";
                 Find(form, "tbPassWord").Text = "secret";
-                next.PerformClick();
+                Press(form, next);
 
                 Stopwatch watch = Stopwatch.StartNew();
                 while (!(wizard.SelectedPage is CompletionWizardPage) && watch.Elapsed < TimeSpan.FromSeconds(60))
@@ -36,9 +37,19 @@ namespace MarsOne.Tests
 
                 Assert.Equal("历史记录导入成功", wizard.SelectedPage.Text);
                 Assert.Equal(3, History.Run("svn", "log -q " + url).Split('\n').Count(line => line.StartsWith("r")));
-                ((Button)Find(wizard, "btnFinish")).PerformClick();
+                Press(form, (Button)Find(wizard, "btnFinish"));
                 Assert.True(form.IsDisposed || !form.Visible);
             }
+        }
+
+        /// <summary>
+        /// Clicks the button as a user can: only where it shows within the form.
+        /// </summary>
+        private static void Press(Form form, Button button)
+        {
+            Rectangle bounds = form.RectangleToClient(button.RectangleToScreen(button.ClientRectangle));
+            Assert.True(button.Visible && form.ClientRectangle.Contains(bounds), button.Text + " lies at " + bounds + ", outside the form");
+            button.PerformClick();
         }
 
         private static Control Find(Control parent, string name)
