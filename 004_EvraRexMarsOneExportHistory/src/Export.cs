@@ -104,10 +104,10 @@ namespace EvraRex.MarsOne.ExportHistory
                 }
 
                 int allVersionNum = exportList.Count;
-                // Assumes changeset Ids run 1..Count without gaps; with Ids 1,2,3,4,5 and
-                // minVersion 2 this gives 3 remaining, but gaps make the count and index drift.
-                int sumVersionCount = exportList.Count - minVersion;
-                int currentVersionIndex = minVersion;
+                // Counts the changesets after minVersion, so Ids with gaps give the right remaining
+                // count, and the index starts at the number already exported.
+                int sumVersionCount = exportList.FindAll(changeSet => changeSet.Id > minVersion).Count;
+                int currentVersionIndex = allVersionNum - sumVersionCount;
 
                 // The list is sorted by Id and minVersion is compared against changeset Ids, so a
                 // resumed run skips everything already exported.
@@ -121,8 +121,7 @@ namespace EvraRex.MarsOne.ExportHistory
 
                     if (Exported != null)
                     {
-                        // The first raised event reports the running version index; the per-object
-                        // events below pass changeSet.Id in that slot instead.
+                        // This event and the per-object events below report the running version index.
                         Exported(changeSet, new ExportEventArgs(currentVersionIndex, allVersionNum, sumVersionCount, 0, 0, string.Empty));
                     }
 
@@ -183,7 +182,7 @@ namespace EvraRex.MarsOne.ExportHistory
                         currentItemIndex++;
                         if (Exported != null)
                         {
-                            Exported(objectChange, new ExportEventArgs(changeSet.Id, allVersionNum, sumVersionCount, currentItemIndex, sumItemCount, objectChange.ObjectName));
+                            Exported(objectChange, new ExportEventArgs(currentVersionIndex, allVersionNum, sumVersionCount, currentItemIndex, sumItemCount, objectChange.ObjectName));
                         }
                     }
 
@@ -251,10 +250,11 @@ namespace EvraRex.MarsOne.ExportHistory
             }
             catch (Exception e)
             {
-                // Write errors are only logged and recorded, so Commit goes on and may check in a
+                // Write errors are logged and rethrown, so Commit stops before checking in a
                 // stale or missing file.
                 ErrorInfo = e.Message;
                 LocalLogger.Logger.Warn(e.Message, e);
+                throw new Exception(e.Message);
             }
         }
 

@@ -90,8 +90,6 @@ namespace EvraRex.MarsOne.ExportHistory
             VersionControlServer vcs = GetVersionControlServer();
 
             string workspaceName = this.HistoryData.Edition.MasterDataService.DBName;
-            // A non-null result here makes the method return null, so callers work with a
-            // workspace only when TryGetWorkspace finds none.
             Workspace workspace = vcs.TryGetWorkspace(workspaceName);
             if (workspace == null)
             {
@@ -134,7 +132,7 @@ namespace EvraRex.MarsOne.ExportHistory
             }
             else
             {
-                return null;
+                return workspace;
             }
 
             return workspace;
@@ -220,9 +218,8 @@ namespace EvraRex.MarsOne.ExportHistory
                 {
                     foreach (Item i in is1)
                     {
-                        // Matches by suffix only, so a name that is the tail of another item's
-                        // path can match the wrong item.
-                        if (i.ServerItem.EndsWith(itemName))
+                        // Matches the last segment of the item's server path.
+                        if (i.ServerItem.EndsWith("/" + itemName))
                         {
                             return i;
                         }
@@ -245,7 +242,7 @@ namespace EvraRex.MarsOne.ExportHistory
             Item item = GetTfsItem(Path.GetFileName(filePath), vcs.GetItems(projectPath, RecursionType.OneLevel));
             if (item == null)
             {
-                var item1 = workspace.TryGetLocalItemForServerItem(filePath);
+                var item1 = workspace.TryGetServerItemForLocalItem(filePath);
                 if (item1 == null)
                 {
                     // Maps the whole project path onto RootPath so the local file has a server
@@ -344,7 +341,7 @@ namespace EvraRex.MarsOne.ExportHistory
         {
             foreach (Item item in items)
             {
-                if (item.ItemType == ItemType.File && item.ServerItem.EndsWith(Path.GetFileName(fileName)))
+                if (item.ItemType == ItemType.File && item.ServerItem.EndsWith("/" + Path.GetFileName(fileName)))
                 {
                     return true;
                 }
@@ -432,7 +429,7 @@ namespace EvraRex.MarsOne.ExportHistory
             Item item = GetTfsItem(Path.GetFileName(filePath), vcs.GetItems(projectPath, RecursionType.OneLevel));
             if (item == null)
             {
-                var item1 = workspace.TryGetLocalItemForServerItem(filePath);
+                var item1 = workspace.TryGetServerItemForLocalItem(filePath);
                 if (item1 == null)
                 {
                     workspace.Map(projectPath, Export.RootPath);

@@ -59,7 +59,7 @@ namespace EvraRex.MarsOne.ExportHistory {
                                     if (fileItem.Deleted) {
                                         fileItem.Deleted = false;
                                     }
-                                    dbTypeItem.Checkin(string.Empty, filePath, 0);
+                                    fileItem.Checkin(string.Empty, filePath, 0);
                                 } else {
                                     dbTypeItem.Add(filePath, string.Empty, 0);
                                 }
@@ -125,8 +125,8 @@ namespace EvraRex.MarsOne.ExportHistory {
                     //去除删除文件的时候只读属性
                     if (fileInfo.Attributes.ToString().IndexOf("ReadOnly") != -1) {
                         fileInfo.Attributes = FileAttributes.Normal;
-                        File.Delete(tempFile);
                     }
+                    File.Delete(tempFile);
 
                     int lastVersion = -1;
                     // The whole file text must parse as an integer; any other content returns -1,
@@ -238,9 +238,11 @@ namespace EvraRex.MarsOne.ExportHistory {
                         if (subDbItems == null) {
                             subDbItems = dbItem.NewSubproject(subDbPath.Name, string.Empty);
                             subDbItems.LocalSpec = subDbPath.FullName;
-                            // A new type subproject receives the whole folder in one Add, not the
-                            // .sql filter used in AddFullItem.
-                            subDbItems.Add(subDbPath.FullName, comment, 0);
+                            // A new type subproject receives every file of the folder, not only the
+                            // .sql files taken in AddFullItem.
+                            foreach (FileInfo subFile in subDbPath.GetFiles()) {
+                                subDbItems.Add(subFile.FullName, comment, 0);
+                            }
                         } else {
                             subDbItems.LocalSpec = subDbPath.FullName;
                             subDbItems.Checkin(comment, subDbPath.FullName, 0);
@@ -332,11 +334,9 @@ namespace EvraRex.MarsOne.ExportHistory {
 
                                 IVSSItem fileItem = GetVSSItem(Path.GetFileName(filePath), dbTypeItem.Items[false]);
                                 if (fileItem != null) {
-                                    // A checked-out file is checked in first, since either
-                                    // checked-out status counts here, whether the checkout is this
-                                    // user's or another's.
-                                    if (fileItem.IsCheckedOut == (int)VSSFileStatus.VSSFILE_CHECKEDOUT ||
-                                        fileItem.IsCheckedOut == (int)VSSFileStatus.VSSFILE_CHECKEDOUT_ME) {
+                                    // A file this user has checked out is checked in first; another
+                                    // user's checkout is left to that user.
+                                    if (fileItem.IsCheckedOut == (int)VSSFileStatus.VSSFILE_CHECKEDOUT_ME) {
                                         fileItem.Checkin(string.Empty, filePath, 0);
                                     }
                                     fileItem.Deleted = true;

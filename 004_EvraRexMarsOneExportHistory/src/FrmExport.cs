@@ -627,7 +627,7 @@ namespace EvraRex.MarsOne.ExportHistory
         private string GetNewServerPath(string oldServerPath)
         {
             if (!oldServerPath.EndsWith(@"\"))
-                return oldServerPath + @"/";
+                return oldServerPath.TrimEnd('/') + @"/";
             else
                 return oldServerPath;
         }
@@ -668,6 +668,13 @@ namespace EvraRex.MarsOne.ExportHistory
         /// <param name="e"></param>
         private void export_Exported(object sender, ExportEventArgs e)
         {
+            // Closing the wizard cancels the worker; the export then stops here, before it
+            // touches the closed form.
+            if (this.backgroundWorker1.CancellationPending)
+            {
+                throw new OperationCanceledException();
+            }
+
             //跨线程修改界面原素
             this.Invoke(new EventHandler((o, a) =>
             {
@@ -731,7 +738,7 @@ namespace EvraRex.MarsOne.ExportHistory
             // On failure the completion page is retitled and shows export.ErrorInfo.
             // RunWorkerCompleted still moves to that page, so success and failure end on the same
             // page.
-            if (!PageExportingIsPassed())
+            if (!PageExportingIsPassed() && !this.backgroundWorker1.CancellationPending)
             {
                 this.Invoke(new EventHandler((o, a) =>
                 {
@@ -748,6 +755,16 @@ namespace EvraRex.MarsOne.ExportHistory
         /// <param name="e"></param>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A closed wizard shows no page.
+            if (this.backgroundWorker1.CancellationPending)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                this.completionWizardPage1.Text = StringCollection.Export_Fail;
+                this.completionWizardPage1.FinishText = e.Error.Message;
+            }
             //完成，到最后一个面板
             this.wizardControl1.SelectedPage = this.completionWizardPage1;
             // Once the worker has finished, closing the form no longer asks for confirmation.
@@ -807,8 +824,8 @@ namespace EvraRex.MarsOne.ExportHistory
         /// <param name="e"></param>
         private void FrmExport_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing before completion asks the user to confirm, and answering No cancels the
-            // close.
+            // Closing before completion asks the user to confirm: answering No cancels the close,
+            // and Yes cancels the export.
             if (!this.isCompleted)
             {
                 DialogResult dlgResult = DevExpress.XtraEditors.XtraMessageBox.Show(
@@ -821,6 +838,10 @@ namespace EvraRex.MarsOne.ExportHistory
                 if (dlgResult == DialogResult.No)
                 {
                     e.Cancel = true;
+                }
+                else
+                {
+                    this.backgroundWorker1.CancelAsync();
                 }
             }
         }

@@ -38,7 +38,7 @@ namespace EvraRex.MarsOne.InstallCompenent
 
         private void CreateAddinFile()
         {
-            string addinFileElement = @"<?xml version=""1.0"" encoding=""GB2312"" standalone=""no""?>
+            string addinFileElement = @"<?xml version=""1.0"" encoding=""UTF-8"" standalone=""no""?>
                         <Extensibility xmlns=""http://schemas.microsoft.com/AutomationExtensibility"">
 	                        <HostApplication>
 		                        <Name>Microsoft SQL Server Management Studio</Name>

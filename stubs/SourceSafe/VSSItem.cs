@@ -207,17 +207,13 @@ namespace Microsoft.VisualStudio.SourceSafe.Interop
         }
 
         /// <summary>
-        /// Adds a file, or each file of a folder, to this project.
+        /// Adds a file to this project.
         /// </summary>
         public VSSItem Add(string local, string comment, int flags)
         {
-            VSSItem added = null;
-            foreach (string file in Directory.Exists(local) ? Directory.GetFiles(local) : new[] { local })
-            {
-                added = NewChild(Path.GetFileName(file), "file");
-                added.Record(comment, file);
-                Record("添加 " + added.Name + " " + comment, null);
-            }
+            VSSItem added = NewChild(Path.GetFileName(local), "file");
+            added.Record(comment, local);
+            Record("添加 " + added.Name + " " + comment, null);
             return added;
         }
 
@@ -249,8 +245,7 @@ namespace Microsoft.VisualStudio.SourceSafe.Interop
 
         /// <summary>
         /// A file stores the local content as its next version. A project checks
-        /// in its checked-out files from the local folder, or the one file that the local path
-        /// names. The local copies are left read-only.
+        /// in its checked-out files from the local folder. The local copies are left read-only.
         /// </summary>
         public void Checkin(string comment, string local, int flags)
         {
@@ -259,10 +254,6 @@ namespace Microsoft.VisualStudio.SourceSafe.Interop
                 Record(comment, local);
                 SetMeta(2, "");
                 MakeWritable(local, false);
-            }
-            else if (File.Exists(local))
-            {
-                Child(Path.GetFileName(local)).Checkin(comment, local, flags);
             }
             else
             {

@@ -78,7 +78,7 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
             return null;
         }
 
-        internal string TryGetServerItemForLocalItem(string localItem)
+        public string TryGetServerItemForLocalItem(string localItem)
         {
             string local = Path.GetFullPath(localItem);
             foreach (WorkingFolder folder in folders.OrderByDescending(f => Path.GetFullPath(f.LocalItem).Length))

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Configuration.Install;
 using System.IO;
+using System.Xml;
 using EvraRex.MarsOne.InstallCompenent;
 using Xunit;
 
@@ -24,6 +25,16 @@ namespace MarsOne.Tests
 
             History.Run("mono", InstallUtil + " /u EvraRex.MarsOne.InstallCompenent.dll", folder);
             Assert.False(File.Exists(AddinFile));
+
+            // A folder with Chinese characters reads back as it was written.
+            string chinese = Path.Combine(History.NewFolder(), "数据库工具");
+            Directory.CreateDirectory(chinese);
+            File.Copy(Path.Combine(folder, "EvraRex.MarsOne.InstallCompenent.dll"), Path.Combine(chinese, "EvraRex.MarsOne.InstallCompenent.dll"));
+            History.Run("mono", InstallUtil + " EvraRex.MarsOne.InstallCompenent.dll", chinese);
+            XmlDocument addin = new XmlDocument();
+            addin.Load(AddinFile);
+            Assert.Equal(chinese + @"\MarsOne.Addin2012.dll", addin.GetElementsByTagName("Assembly")[0].InnerText);
+            History.Run("mono", InstallUtil + " /u EvraRex.MarsOne.InstallCompenent.dll", chinese);
         }
 
         [Fact]

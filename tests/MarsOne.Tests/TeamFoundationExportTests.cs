@@ -40,6 +40,27 @@ namespace MarsOne.Tests
         }
 
         [Fact]
+        public void ExportRunFromItsOwnFolderUsesTheWorkspaceFoundThere()
+        {
+            string server = History.NewFolder();
+            Directory.CreateDirectory(Path.Combine(server, "Proj"));
+            Export.RootPath = History.NewFolder();
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Export.RootPath;
+            try
+            {
+                ExportToTFS export = new ExportToTFS(History.Read(History.First), new Uri(server).AbsoluteUri, "$/Proj", "user", "secret");
+                Assert.True(export.CanConnected());
+                Assert.True(export.Commit(0), export.ErrorInfo);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
+            Assert.Equal("3", File.ReadAllText(Path.Combine(server, "Proj", History.DBName, "LastExportVersion")));
+        }
+
+        [Fact]
         public void MissingServerOrUnreadableMarkerGivesNoVersion()
         {
             string server = History.NewFolder();

@@ -469,7 +469,7 @@ namespace GarroRel {
 				case StringId.FilterCriteriaToStringFunctionSign:
 					// Function names in this run are kept in Latin letters, matching how they are
 					// written in filter expressions.
-					return "Sign:";
+					return "Sign";
 				case StringId.FilterCriteriaToStringFunctionRound:
 					return "Round";
 				case StringId.FilterCriteriaToStringFunctionCeiling:
