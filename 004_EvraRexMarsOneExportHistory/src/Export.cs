@@ -56,10 +56,7 @@ namespace EvraRex.MarsOne.ExportHistory
         /// <returns></returns>
         private int Compare(ObjectChangeSet item1, ObjectChangeSet item2)
         {
-            int returnFlag = 0;
-            System.Collections.CaseInsensitiveComparer caseIC = new System.Collections.CaseInsensitiveComparer();
-            returnFlag = caseIC.Compare(item1.Id, item2.Id);
-            return returnFlag;
+            return new System.Collections.CaseInsensitiveComparer().Compare(item1.Id, item2.Id);
         }
         /// <summary>
         /// 判断服务器路径是否可以连接

@@ -24,7 +24,7 @@ namespace EvraRex.MarsOne.ExportHistory
         /// Lets the first workspace lookup remove stale workspaces of the same name left on this
         /// machine, after which existing ones are reused.
         /// </summary>
-        private bool isFisrt = true;
+        private bool isFirst = true;
 
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace EvraRex.MarsOne.ExportHistory
                     Workspace[] ws = vcs.QueryWorkspaces(workspaceName, this.UserName, System.Net.Dns.GetHostName());
                     if (ws.Length > 0)
                     {
-                        if (this.isFisrt)
+                        if (this.isFirst)
                         {
                             foreach (Workspace w in ws)
                             {
@@ -108,7 +108,7 @@ namespace EvraRex.MarsOne.ExportHistory
                             }
 
                             workspace = vcs.CreateWorkspace(workspaceName);
-                            this.isFisrt = false;
+                            this.isFirst = false;
                         }
                         else
                         {
@@ -118,7 +118,7 @@ namespace EvraRex.MarsOne.ExportHistory
                     else
                     {
                         workspace = vcs.CreateWorkspace(workspaceName);
-                        this.isFisrt = false;
+                        this.isFirst = false;
                     }
                 }
                 catch (Exception e)
@@ -213,10 +213,10 @@ namespace EvraRex.MarsOne.ExportHistory
         {
             if (itemSet != null)
             {
-                Item[] is1 = itemSet.Items;
-                if (is1.Length > 0)
+                Item[] items = itemSet.Items;
+                if (items.Length > 0)
                 {
-                    foreach (Item i in is1)
+                    foreach (Item i in items)
                     {
                         // Matches the last segment of the item's server path.
                         if (i.ServerItem.EndsWith("/" + itemName))
@@ -242,8 +242,8 @@ namespace EvraRex.MarsOne.ExportHistory
             Item item = GetTfsItem(Path.GetFileName(filePath), vcs.GetItems(projectPath, RecursionType.OneLevel));
             if (item == null)
             {
-                var item1 = workspace.TryGetServerItemForLocalItem(filePath);
-                if (item1 == null)
+                var serverItem = workspace.TryGetServerItemForLocalItem(filePath);
+                if (serverItem == null)
                 {
                     // Maps the whole project path onto RootPath so the local file has a server
                     // counterpart before PendAdd.
@@ -306,13 +306,11 @@ namespace EvraRex.MarsOne.ExportHistory
 
                 string serverItemPath = this.projectPath + "/" + projectName;
 
-                WorkingFolder folder = new WorkingFolder(projectPath, projectLocalPath);
-
-                var item2 = workspace.TryGetLocalItemForServerItem(serverItemPath);
+                var localItem = workspace.TryGetLocalItemForServerItem(serverItemPath);
 
                 // Checks in only when the database folder maps exactly to its expected local path;
                 // otherwise nothing is committed and false returns.
-                if (item2 != projectLocalPath)
+                if (localItem != projectLocalPath)
                 {
                     return false;
                 }
@@ -337,7 +335,7 @@ namespace EvraRex.MarsOne.ExportHistory
             }
         }
 
-        private bool IsContrains(string fileName, Item[] items)
+        private bool IsContains(string fileName, Item[] items)
         {
             foreach (Item item in items)
             {
@@ -380,16 +378,16 @@ namespace EvraRex.MarsOne.ExportHistory
                 Item projectItem = GetTfsItem(projectName, item.VersionControlServer.GetItems(projectPath, RecursionType.OneLevel));
                 if (projectItem == null)
                 {
-                    var item1 = workspace.TryGetLocalItemForServerItem(projectPath);
-                    if (item1 == null)
+                    var projectLocalItem = workspace.TryGetLocalItemForServerItem(projectPath);
+                    if (projectLocalItem == null)
                     {
                         workspace.Map(projectPath, Export.RootPath);
                     }
                     workspace.PendAdd(localPath);
                 }
 
-                var item2 = workspace.TryGetLocalItemForServerItem(serverItemPath);
-                if (item2 != localPath)
+                var localItem = workspace.TryGetLocalItemForServerItem(serverItemPath);
+                if (localItem != localPath)
                 {
                     workspace.Map(serverItemPath, localPath);
                     workspace.PendAdd(localPath);
@@ -429,8 +427,8 @@ namespace EvraRex.MarsOne.ExportHistory
             Item item = GetTfsItem(Path.GetFileName(filePath), vcs.GetItems(projectPath, RecursionType.OneLevel));
             if (item == null)
             {
-                var item1 = workspace.TryGetServerItemForLocalItem(filePath);
-                if (item1 == null)
+                var serverItem = workspace.TryGetServerItemForLocalItem(filePath);
+                if (serverItem == null)
                 {
                     workspace.Map(projectPath, Export.RootPath);
                 }

@@ -194,8 +194,8 @@ namespace EvraRex.MarsOne.ExportHistory {
         /// Creates the database subproject and adds every file at its top level, then one
         /// subproject per folder with only its .sql files; deeper folders are not visited.
         /// </summary>
-        private void AddFullItem(IVSSItem projectPath,string dbName, string dbPath, string comment) {
-            IVSSItem dbItem = projectPath.NewSubproject(dbName, string.Empty);
+        private void AddFullItem(IVSSItem projectItem,string dbName, string dbPath, string comment) {
+            IVSSItem dbItem = projectItem.NewSubproject(dbName, string.Empty);
             dbItem.LocalSpec = dbPath;
             DirectoryInfo dbDirectoryInfo = new DirectoryInfo(dbPath);
             FileInfo[] dbFiles = dbDirectoryInfo.GetFiles();
@@ -209,12 +209,12 @@ namespace EvraRex.MarsOne.ExportHistory {
             DirectoryInfo[] subDbDirectorys = dbDirectoryInfo.GetDirectories();
             if (subDbDirectorys.Length > 0) {
                 foreach (DirectoryInfo subDbPath in subDbDirectorys) {
-                    IVSSItem subDbItems = dbItem.NewSubproject(subDbPath.Name, string.Empty);
-                    subDbItems.LocalSpec = subDbPath.FullName;
+                    IVSSItem subDbItem = dbItem.NewSubproject(subDbPath.Name, string.Empty);
+                    subDbItem.LocalSpec = subDbPath.FullName;
                     FileInfo[] subDbFiles = subDbPath.GetFiles("*.sql");
                     if (subDbFiles.Length > 0) {
                         foreach (FileInfo subFile in subDbFiles) {
-                            subDbItems.Add(subFile.FullName, comment, 0);
+                            subDbItem.Add(subFile.FullName, comment, 0);
                         }
                     }
                 }
@@ -234,18 +234,18 @@ namespace EvraRex.MarsOne.ExportHistory {
                     foreach (DirectoryInfo subDbPath in subDbDirectorys) {
                         // Items[true] includes deleted entries, so a deleted type folder is found
                         // here and checked in rather than recreated under the same name.
-                        IVSSItem subDbItems = GetVSSItem(subDbPath.Name, dbItem.Items[true]);
-                        if (subDbItems == null) {
-                            subDbItems = dbItem.NewSubproject(subDbPath.Name, string.Empty);
-                            subDbItems.LocalSpec = subDbPath.FullName;
+                        IVSSItem subDbItem = GetVSSItem(subDbPath.Name, dbItem.Items[true]);
+                        if (subDbItem == null) {
+                            subDbItem = dbItem.NewSubproject(subDbPath.Name, string.Empty);
+                            subDbItem.LocalSpec = subDbPath.FullName;
                             // A new type subproject receives every file of the folder, not only the
                             // .sql files taken in AddFullItem.
                             foreach (FileInfo subFile in subDbPath.GetFiles()) {
-                                subDbItems.Add(subFile.FullName, comment, 0);
+                                subDbItem.Add(subFile.FullName, comment, 0);
                             }
                         } else {
-                            subDbItems.LocalSpec = subDbPath.FullName;
-                            subDbItems.Checkin(comment, subDbPath.FullName, 0);
+                            subDbItem.LocalSpec = subDbPath.FullName;
+                            subDbItem.Checkin(comment, subDbPath.FullName, 0);
                         }
                     }
                 }
